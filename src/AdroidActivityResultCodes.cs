@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// RESULT_OK is -1; the default 0 is RESULT_CANCELED, not success.
+/// </summary>
+public enum AdroidActivityResultCodes
+{
+	RESULT_OK       	 		= -1,
+	RESULT_CANCELED  	 		= 0,
+	RESULT_FIRST_USER 			= 1
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Zero, the default value, means a real-time invitation.
+/// </summary>
+public enum GP_InvitationType {
+	INVITATION_TYPE_REAL_TIME  = 0,
+	INVITATION_TYPE_TURN_BASED = 1
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Plain int constants: nothing restricts a slot argument to 0-3.
+/// </summary>
+public static class GoogleCloudSlot {
+		public const int SLOT_0 = 0;
+		public const int SLOT_1 = 1;
+		public const int SLOT_2 = 2;
+		public const int SLOT_3 = 3; 
+}
