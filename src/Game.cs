@@ -707,7 +707,7 @@ public class Game : MonoBehaviour
         {
             text = Translator._t(Translator.Messages.astounding);
         }
-        else if (goals >= 50)
+        else if (goals >= 75)
         {
             text = Translator._t(Translator.Messages.really_great);
         }

@@ -8,8 +8,8 @@ using System.Collections.Generic;
 public class Translator : MonoBehaviour {
 
 	/// <summary>
-	/// Read when the type is first used; _t reads it again before its first lookup and after each
-	/// setLanguage call.
+	/// Read when the type is first used; _t sets it again before its first lookup and after each
+	/// setLanguage call, from the stored "language" preference when that names a SystemLanguage.
 	/// </summary>
 	private static SystemLanguage language = Application.systemLanguage;
 	private static bool initialized = false;
@@ -65,7 +65,7 @@ public class Translator : MonoBehaviour {
 
 	/// <summary>
 	/// Stores lang under the "language" preference and clears initialized, so the next _t call
-	/// reads the system language again.
+	/// takes lang if it names a SystemLanguage, else the system language.
 	/// </summary>
 	public static void setLanguage(string lang) {
 		PlayerPrefs.SetString("language", lang);
@@ -80,6 +80,10 @@ public class Translator : MonoBehaviour {
 		
 		if (! initialized) {
 			language = Application.systemLanguage;
+			string stored = PlayerPrefs.GetString("language");
+			if (System.Enum.IsDefined(typeof(SystemLanguage), stored)) {
+				language = (SystemLanguage) System.Enum.Parse(typeof(SystemLanguage), stored);
+			}
 			
 			// In the macOS editor the text is always English, whatever the system language.
 			if (Application.platform == RuntimePlatform.OSXEditor) {

@@ -20,6 +20,16 @@ public class JobTests
     }
 
     [Fact]
+    public void Job01_RankIsGreatFrom50AndReallyGreatFrom75()
+    {
+        Host.New();
+        PlayerPrefs.SetInt("hiscore", 60);
+        Assert.Equal("Hi-score: 60\n\nGreat", Host.Again().game.hiScore.text);
+        PlayerPrefs.SetInt("hiscore", 80);
+        Assert.Equal("Hi-score: 80\n\nReally great", Host.Again().game.hiScore.text);
+    }
+
+    [Fact]
     public void Job02_PlayAndReplayResetCountersWallsStarsAndColours()
     {
         Scene scene = Host.New();
@@ -290,6 +300,18 @@ public class JobTests
         Assert.Equal(Translator.Messages.drag_the_cube, all[0]);
         Assert.Equal(Translator.Messages.share_message, all[33]);
         Assert.Equal(all.OrderBy(m => (int)m), all);
+    }
+
+    [Fact]
+    public void Job17_SetLanguageTakesTheStoredNameOverTheDevice()
+    {
+        Host.New();
+        Translator.setLanguage("Spanish");
+        Assert.Equal("Mejor marca: ", Translator._t(Translator.Messages.hi_score));
+        Assert.Equal("Mejor marca: 0\n\nPrincipiante", Host.Again().game.hiScore.text);
+
+        Translator.setLanguage("Klingon");
+        Assert.Equal("Hi-score: ", Translator._t(Translator.Messages.hi_score));
     }
 
     [Fact]
