@@ -57,14 +57,8 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (Component component in components)
-            {
-                if (component is T found)
-                {
-                    return found;
-                }
-            }
-            return default(T);
+            List<T> found = GetComponents<T>();
+            return found.Count > 0 ? found[0] : default(T);
         }
 
         internal List<T> GetComponents<T>()
