@@ -886,7 +886,11 @@ public class Game : MonoBehaviour
         // ReadPixels copies it.
         yield return new WaitForEndOfFrame();
 
-        // Create a texture the size of the screen, RGB24 format
+        // Create a texture the size of the screen, RGB24 format, freeing the last share's first
+        if (textureScreenshot != null)
+        {
+            Destroy(textureScreenshot);
+        }
         textureScreenshot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
 
         // Read screen contents into the texture

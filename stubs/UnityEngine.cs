@@ -19,6 +19,11 @@ namespace UnityEngine
             copy.transform.position = position;
             return copy;
         }
+
+        /// <summary>Frees obj's native memory; a stand-in object holds none, so nothing is left to free.</summary>
+        public static void Destroy(Object obj)
+        {
+        }
     }
 
     public class GameObject : Object
