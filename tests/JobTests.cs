@@ -6,7 +6,7 @@ using Xunit;
 public class JobTests
 {
     [Fact]
-    public void Job01_MenuAtStartInDeviceLanguageWithHiScoreAndRank()
+    public void MenuAtStartInDeviceLanguageWithHiScoreAndRank()
     {
         Scene scene = Host.New("es_ES.UTF-8");
         Assert.True(scene.game.panelMenu.activeSelf);
@@ -20,7 +20,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job01_RankIsGreatFrom50AndReallyGreatFrom75()
+    public void RankIsGreatFrom50AndReallyGreatFrom75()
     {
         Host.New();
         PlayerPrefs.SetInt("hiscore", 60);
@@ -30,7 +30,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_PlayAndReplayResetCountersWallsStarsAndColours()
+    public void PlayAndReplayResetCountersWallsStarsAndColours()
     {
         Scene scene = Host.New();
         scene.Do("frames 60", "play", "hit Goal", "hit Goal", "frames 1");
@@ -48,7 +48,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_TrackScrollsRecyclesAndShowsInstructionsFirstTwoSeconds()
+    public void TrackScrollsRecyclesAndShowsInstructionsFirstTwoSeconds()
     {
         Scene scene = Host.New();
         scene.Do("play", "frames 30");
@@ -64,7 +64,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_PressOnTheCubeThenDragMovesItsXButNotAbove500OrOffTheCube()
+    public void PressOnTheCubeThenDragMovesItsXButNotAbove500OrOffTheCube()
     {
         Scene scene = Host.New();
         scene.Do("play", "press 240 100", "drag 300 550");
@@ -77,7 +77,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_GoalsCountRankNarrowSpeedUpReddenAndWinAt999()
+    public void GoalsCountRankNarrowSpeedUpReddenAndWinAt999()
     {
         Scene scene = Host.New();
         scene.Do("frames 60", "play", "frames 240");
@@ -108,7 +108,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_StarIsHiddenAndCounted()
+    public void StarIsHiddenAndCounted()
     {
         Scene scene = Host.New();
         scene.Do("play");
@@ -120,7 +120,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_CrashShowsMenuSavesHiScoreAndHidesTheCube()
+    public void CrashShowsMenuSavesHiScoreAndHidesTheCube()
     {
         Scene scene = Host.New();
         string output = scene.Do("frames 60", "play", "hit Goal", "hit Goal", "hit Goal", "hit Wall");
@@ -134,7 +134,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_ContinueCostsAStarBringsTheCubeBackAndRampsTheSpeed()
+    public void ContinueCostsAStarBringsTheCubeBackAndRampsTheSpeed()
     {
         Scene scene = Host.New();
         scene.Do("play");
@@ -152,7 +152,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_PauseStopsTheTrackAndCoroutines()
+    public void PauseStopsTheTrackAndCoroutines()
     {
         Scene scene = Host.New();
         scene.Do("play", "pause");
@@ -168,7 +168,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_SoundOffAndOn()
+    public void SoundOffAndOn()
     {
         Scene scene = Host.New();
         scene.Do("sound off");
@@ -181,7 +181,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_RatingPromptEvery25thGameUntilRated()
+    public void RatingPromptEvery25thGameUntilRated()
     {
         Scene scene = Host.New();
         scene.Do("frames 60");
@@ -206,7 +206,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_ShareCapturesWithoutTheSubPanelAndSharesTheMessage()
+    public void ShareCapturesWithoutTheSubPanelAndSharesTheMessage()
     {
         Scene scene = Host.New();
         scene.Do("share", "frames 1");
@@ -217,7 +217,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_KeysSaveScreenshotsAndChangeColours()
+    public void KeysSaveScreenshotsAndChangeColours()
     {
         Scene scene = Host.New();
         string output = scene.Do("key S", "key S");
@@ -235,7 +235,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_AutoplayAfter21TapsSteersUntilATouch()
+    public void AutoplayAfter21TapsSteersUntilATouch()
     {
         Scene scene = Host.New();
         scene.Do("play");
@@ -251,7 +251,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_TrapWallsFrom50GoalsShuttleBetweenBounds()
+    public void TrapWallsFrom50GoalsShuttleBetweenBounds()
     {
         Scene scene = Host.New();
         scene.Do("frames 60", "play");
@@ -279,7 +279,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_TheCubeSpins()
+    public void TheCubeSpins()
     {
         Scene scene = Host.New();
         Vector3 before = scene.cube.transform.eulerAngles;
@@ -289,7 +289,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_TextsInEnglishSpanishAndEnglishForOtherLanguages()
+    public void TextsInEnglishSpanishAndEnglishForOtherLanguages()
     {
         Assert.Equal("Hi-score: 0\n\nBeginner", Host.New("en_GB.UTF-8").game.hiScore.text);
         Assert.Equal("Pausado\n", Host.New("es_MX.UTF-8").game.pausedText.text);
@@ -303,7 +303,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_SetLanguageTakesTheStoredNameOverTheDevice()
+    public void SetLanguageTakesTheStoredNameOverTheDevice()
     {
         Host.New();
         Translator.setLanguage("Spanish");
@@ -315,7 +315,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_HighScoreAndGamesPlayedOutlastARun()
+    public void HighScoreAndGamesPlayedOutlastARun()
     {
         Scene scene = Host.New();
         scene.Do("frames 60", "play", "hit Goal", "hit Goal", "hit Goal", "hit Wall");
