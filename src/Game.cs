@@ -864,7 +864,7 @@ public class Game : MonoBehaviour
             autoplay_enabled = true;
             player.GetComponent<Autoplay>().enabled = true;
 
-            MobileNativeMessage msg = new MobileNativeMessage("Warning", "Autoplay enabled");
+            new MobileNativeMessage("Warning", "Autoplay enabled");
 
         }
     }

@@ -288,7 +288,6 @@ public class Translator : MonoBehaviour {
 	}
 
 	private static void printAll() {
-		string aux = string.Empty;
 	}
 
 	/// <summary>
