@@ -631,7 +631,7 @@ public class Game : MonoBehaviour
     {
         string text = string.Empty;
         // The ranks are checked from the highest threshold down, and the first match wins.
-        if (goals >= 999)
+        if (goals >= goals_won)
         {
             text = Translator._t(Translator.Messages.winner);
         }
